@@ -1,0 +1,12 @@
+using System;
+
+public class CombiningException : Exception
+{
+	public CombiningException()
+	{
+	}
+
+	public CombiningException(string message) : base(message)
+	{
+	}
+}

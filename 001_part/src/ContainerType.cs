@@ -1,0 +1,15 @@
+namespace CommonLib
+{
+	
+	public enum ContainerType
+	{
+		
+		FLV,
+		
+		MP4,
+		
+		_3GP,
+		
+		UNKNOWN
+	}
+}

@@ -1,0 +1,11 @@
+namespace CommonLib
+{
+	
+	public enum DownloadMethodType
+	{
+		
+		REQUEST,
+		
+		WEB_CLIENT
+	}
+}

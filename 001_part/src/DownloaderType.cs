@@ -1,0 +1,15 @@
+namespace CommonLib
+{
+	
+	public enum DownloaderType
+	{
+		
+		HTTP,
+		
+		FTP,
+		
+		RTMP,
+		
+		UNKNOWN
+	}
+}

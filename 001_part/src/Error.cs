@@ -1,0 +1,35 @@
+namespace CommonLib
+{
+	
+	public enum Error
+	{
+		
+		OK,
+		
+		INPUT_ARG_ERR,
+		
+		SUSPENDING_ERR,
+		
+		RESUMING_ERR,
+		
+		ABORTING_ERR,
+		
+		FREE_DISK_SPACE_ERR,
+		
+		INTERNET_CONNECTION_ERR,
+		
+		MEDIA_NOT_FOUND_ERR,
+		
+		PARSER_TIMEOUT_ERR,
+		
+		PARSING_ERR,
+		
+		HOST_NOT_SUPPORTED_ERR,
+		
+		LOGIN_ERR,
+		
+		NEED_LOGIN_ERR,
+		
+		UNKNOWN_ERR
+	}
+}

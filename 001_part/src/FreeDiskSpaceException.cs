@@ -1,0 +1,12 @@
+using System;
+
+public class FreeDiskSpaceException : Exception
+{
+	public FreeDiskSpaceException()
+	{
+	}
+
+	public FreeDiskSpaceException(string message) : base(message)
+	{
+	}
+}

@@ -1,0 +1,11 @@
+namespace CommonLib
+{
+	
+	public enum Hosts
+	{
+		
+		YOUTUBE,
+		
+		UNKNOWN
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+public class InternetConnectionException : Exception
+{
+	public InternetConnectionException()
+	{
+	}
+
+	public InternetConnectionException(string message) : base(message)
+	{
+	}
+}

@@ -1,0 +1,15 @@
+namespace CommonLib
+{
+	
+	public enum MediaType
+	{
+		
+		VIDEO,
+		
+		AUDIO,
+		
+		PICTURE,
+		
+		UNKNOWN
+	}
+}

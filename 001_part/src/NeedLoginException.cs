@@ -1,0 +1,12 @@
+using System;
+
+public class NeedLoginException : Exception
+{
+	public NeedLoginException()
+	{
+	}
+
+	public NeedLoginException(string message) : base(message)
+	{
+	}
+}

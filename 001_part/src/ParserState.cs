@@ -1,0 +1,11 @@
+namespace CommonLib
+{
+	
+	public enum ParserState
+	{
+		
+		STOPED,
+		
+		STARTED
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+public class ParsingException : Exception
+{
+	public ParsingException()
+	{
+	}
+
+	public ParsingException(string message) : base(message)
+	{
+	}
+}

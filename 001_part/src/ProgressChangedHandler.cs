@@ -1,0 +1,5 @@
+namespace CommonLib
+{
+	
+	public delegate void ProgressChangedHandler(int progress);
+}

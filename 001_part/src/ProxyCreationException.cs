@@ -1,0 +1,12 @@
+using System;
+
+public class ProxyCreationException : Exception
+{
+	public ProxyCreationException()
+	{
+	}
+
+	public ProxyCreationException(string message) : base(message)
+	{
+	}
+}

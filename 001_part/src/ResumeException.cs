@@ -1,0 +1,12 @@
+using System;
+
+public class ResumeException : Exception
+{
+	public ResumeException()
+	{
+	}
+
+	public ResumeException(string message) : base(message)
+	{
+	}
+}

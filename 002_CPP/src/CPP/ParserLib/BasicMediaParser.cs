@@ -1,0 +1,4 @@
+sealed class BasicMediaParser : IMediaExtractor
+{
+    public BasicMediaParser() : base() { }
+}

@@ -1,0 +1,4 @@
+sealed class ChannelMediaParser : IMediaExtractor
+{
+    public ChannelMediaParser() : base() { }
+}

@@ -1,0 +1,4 @@
+sealed class FallbackMediaParser : IMediaExtractor
+{
+    public FallbackMediaParser() : base() { }
+}

@@ -1,0 +1,6 @@
+sealed class UnsupportedMediaParser : IMediaExtractor
+{
+    public UnsupportedMediaParser():base()
+    {
+    }
+}
