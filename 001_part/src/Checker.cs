@@ -10,7 +10,7 @@ namespace CommonLib
 		{
 			string[] array = new string[]
 			{
-				b.ah(-243526440)
+				Constants.PING_HOST
 			};
 			Ping ping = new Ping();
 			PingReply pingReply = null;

@@ -35,5 +35,8 @@ namespace CommonLib
 
 		
 		public static int REDOWNLOAD_COUNT = 3;
+
+		
+		public static string PING_HOST = "www.google.com";
 	}
 }

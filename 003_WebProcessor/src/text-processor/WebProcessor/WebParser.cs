@@ -127,8 +127,9 @@ namespace WebProcessor
         /// <param name="finalExpr"></param>
         /// <param name="htmlElement"></param>
         /// <returns></returns>
-        public static bool getHtmlElement(string htmlDoc, string startExpr, string finalExpr, ref string htmlElement)
+        public static bool getHtmlElement(string htmlDoc, string startExpr, string finalExpr, out string htmlElement)
         {
+            htmlElement = null;
             if (htmlDoc == null || htmlDoc.Length <= 0 || (startExpr == null && finalExpr == null))
             {
                 return false;
@@ -312,7 +313,7 @@ namespace WebProcessor
                 bool ret = true;
 
                 if (!(ret = getHtmlElement(htmlDocument, expression.Substring(0, expression.Length - 2), 
-                    expression.Substring(expression.Length - 1), ref tmpHtmlEle)))
+                    expression.Substring(expression.Length - 1), out tmpHtmlEle)))
                 {
                     isExist = false;
                     return ret;
