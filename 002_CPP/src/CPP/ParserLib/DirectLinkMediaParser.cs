@@ -46,7 +46,7 @@ sealed class DirectLinkMediaParser : IMediaExtractor
         if (!string.IsNullOrEmpty(mp4_url_hd))
         {
             qualityInfoHD = new QualityInfo();
-            qualityInfoHD.ContainetType = ContainerType.TYPE_MP4;
+            qualityInfoHD.ContainetType = ContainerType.MP4;
             qualityInfoHD.QualityType = "HD";
             qualityInfoHD.MediaUrl = mp4_url_hd;
             info.QualityInfos.Add(qualityInfoHD);
@@ -56,7 +56,7 @@ sealed class DirectLinkMediaParser : IMediaExtractor
         if (!string.IsNullOrEmpty(mp4_url_low))
         {
             qualityInfoLow = new QualityInfo();
-            qualityInfoLow.ContainetType = ContainerType.TYPE_FLV;
+            qualityInfoLow.ContainetType = ContainerType.FLV;
             qualityInfoLow.QualityType = "LOW";
             qualityInfoLow.MediaUrl = mp4_url_low;
             info.QualityInfos.Add(qualityInfoLow);
@@ -66,7 +66,7 @@ sealed class DirectLinkMediaParser : IMediaExtractor
         if (!string.IsNullOrEmpty(mp4_url_mid))
         {
             qualityInfoMid = new QualityInfo();
-            qualityInfoMid.ContainetType = ContainerType.TYPE_MP4;
+            qualityInfoMid.ContainetType = ContainerType.MP4;
             qualityInfoMid.QualityType = "MID";
             qualityInfoMid.MediaUrl = mp4_url_mid;
             info.QualityInfos.Add(qualityInfoMid);

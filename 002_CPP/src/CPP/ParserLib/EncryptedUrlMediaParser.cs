@@ -47,7 +47,7 @@ sealed class EncryptedUrlMediaParser : IMediaExtractor
 
         QualityInfo qualityInfo = new QualityInfo();
 
-        qualityInfo.ContainetType = mp4Url.Contains(".flv") ? ContainerType.TYPE_FLV : ContainerType.TYPE_MP4;
+        qualityInfo.ContainetType = mp4Url.Contains(".flv") ? ContainerType.FLV : ContainerType.MP4;
         qualityInfo.QualityType = "LOW";
         qualityInfo.MediaUrl = Uri.UnescapeDataString(mp4Url);
         info.QualityInfos.Add(qualityInfo);

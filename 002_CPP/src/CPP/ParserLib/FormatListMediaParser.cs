@@ -81,7 +81,7 @@ sealed class FormatListMediaParser : IMediaExtractor
 
                     QualityInfo qualityInfo = new QualityInfo();
                     qualityInfo.MediaUrl = mediaUrl;
-                    qualityInfo.ContainetType = ContainerType.TYPE_MP4;
+                    qualityInfo.ContainetType = ContainerType.MP4;
                     info.QualityInfos.Add(qualityInfo);
                 }
                 else
@@ -91,27 +91,27 @@ sealed class FormatListMediaParser : IMediaExtractor
             {
                 QualityInfo qualityInfo = new QualityInfo();
                 qualityInfo.MediaUrl = string.Format(StringDecoder.DecodeString(-840776259), server, videoId);
-                qualityInfo.ContainetType = ContainerType.TYPE_FLV;
+                qualityInfo.ContainetType = ContainerType.FLV;
                 info.QualityInfos.Add(qualityInfo);
 
                 qualityInfo = new QualityInfo();
                 qualityInfo.MediaUrl = string.Format(StringDecoder.DecodeString(-840776239), server, videoId);
-                qualityInfo.ContainetType = ContainerType.TYPE_MP4;
+                qualityInfo.ContainetType = ContainerType.MP4;
                 info.QualityInfos.Add(qualityInfo);
 
                 qualityInfo = new QualityInfo();
                 qualityInfo.MediaUrl = string.Format(StringDecoder.DecodeString(-840776253), server, videoId);
-                qualityInfo.ContainetType = ContainerType.TYPE_FLV;
+                qualityInfo.ContainetType = ContainerType.FLV;
                 info.QualityInfos.Add(qualityInfo);
 
                 qualityInfo = new QualityInfo();
                 qualityInfo.MediaUrl = string.Format(StringDecoder.DecodeString(-840776391), server, videoId);
-                qualityInfo.ContainetType = ContainerType.TYPE_FLV;
+                qualityInfo.ContainetType = ContainerType.FLV;
                 info.QualityInfos.Add(qualityInfo);
 
                 qualityInfo = new QualityInfo();
                 qualityInfo.MediaUrl = string.Format(StringDecoder.DecodeString(-840776425), server, videoId);
-                qualityInfo.ContainetType = ContainerType.TYPE_FLV;
+                qualityInfo.ContainetType = ContainerType.FLV;
                 info.QualityInfos.Add(qualityInfo);
             }
         }

@@ -43,7 +43,7 @@ sealed class ProbingMediaParser : IMediaExtractor
         }
 
         QualityInfo qualityInfo = new QualityInfo();
-        qualityInfo.ContainetType = ContainerType.TYPE_MP4;
+        qualityInfo.ContainetType = ContainerType.MP4;
         qualityInfo.QualityType = "LOW";
         qualityInfo.MediaUrl = mp4;
         info.QualityInfos.Add(qualityInfo);

@@ -42,7 +42,7 @@ sealed class SegmentedMediaParser : IMediaExtractor
         final = url_hash + "&hash=" + url;
 
         QualityInfo qualityInfo = new QualityInfo();
-        qualityInfo.ContainetType = ContainerType.TYPE_MP4;
+        qualityInfo.ContainetType = ContainerType.MP4;
         qualityInfo.QualityType = "LOW";
         qualityInfo.MediaUrl = final;
         info.QualityInfos.Add(qualityInfo);

@@ -42,7 +42,7 @@ sealed class TitleFallbackMediaParser : IMediaExtractor
         WebParser.getHtmlElement(html, StringDecoder.DecodeString(-840774674), StringDecoder.DecodeString(-840776076), out mp4);
 
         QualityInfo qualityInfo = new QualityInfo();
-        qualityInfo.ContainetType = ContainerType.TYPE_MP4;
+        qualityInfo.ContainetType = ContainerType.MP4;
         qualityInfo.QualityType = StringDecoder.DecodeString(-840774114);
         qualityInfo.MediaUrl = Uri.UnescapeDataString(mp4);
         info.QualityInfos.Add(qualityInfo);

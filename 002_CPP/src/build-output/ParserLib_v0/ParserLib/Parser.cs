@@ -117,11 +117,11 @@ namespace ParserLib
         /// <returns></returns>
         public void parse(string url)
         {
-            mParserState = CommonLib.ParserState.STATE_WORKING;
+            mParserState = CommonLib.ParserState.STARTED;
             if (string.IsNullOrEmpty(url))
             {
-                mParserState = CommonLib.ParserState.STATE_STOP;
-                mError = CommonLib.Error.ERROR_NOT_FOUND;
+                mParserState = CommonLib.ParserState.STOPED;
+                mError = CommonLib.Error.MEDIA_NOT_FOUND_ERR;
             }
             else
             {
@@ -131,14 +131,14 @@ namespace ParserLib
                 }
                 catch(InternetConnectionException)
                 {
-                    mParserState = CommonLib.ParserState.STATE_STOP;
-                    mError = CommonLib.Error.ERROR_NO_INTERNET_CONNECTION;
+                    mParserState = CommonLib.ParserState.STOPED;
+                    mError = CommonLib.Error.INTERNET_CONNECTION_ERR;
                     return;
                 }
                 catch(Exception)
                 {
-                    mParserState = CommonLib.ParserState.STATE_STOP;
-                    mError = CommonLib.Error.ERROR_UNKNOWN;
+                    mParserState = CommonLib.ParserState.STOPED;
+                    mError = CommonLib.Error.UNKNOWN_ERR;
                     return;
                 }
                 this.url = url;
@@ -199,38 +199,38 @@ namespace ParserLib
                 startTimer();
                 parser.Extract(ref mediaInfo);
                 stopTimer();
-                mParserState = CommonLib.ParserState.STATE_STOP;
+                mParserState = CommonLib.ParserState.STOPED;
             }
             catch (ParsingException)
             {
                 stopTimer();
-                mError = CommonLib.Error.ERROR_PARSING;
-                mParserState = CommonLib.ParserState.STATE_STOP;
+                mError = CommonLib.Error.PARSING_ERR;
+                mParserState = CommonLib.ParserState.STOPED;
             }
             catch (LoginException)
             {
                 stopTimer();
-                mError = CommonLib.Error.ERROR_INVALID_LOGIN;
-                mParserState = CommonLib.ParserState.STATE_STOP;
+                mError = CommonLib.Error.LOGIN_ERR;
+                mParserState = CommonLib.ParserState.STOPED;
             }
             catch (NeedLoginException)
             {
                 stopTimer();
-                mError = CommonLib.Error.ERROR_NEED_LOGIN;
-                mParserState = CommonLib.ParserState.STATE_STOP;
+                mError = CommonLib.Error.NEED_LOGIN_ERR;
+                mParserState = CommonLib.ParserState.STOPED;
             }
             catch (HostNotSupportedException)
             {
                 stopTimer();
-                mError = CommonLib.Error.ERROR_HOST_NOT_SUPPORTED;
-                mParserState = CommonLib.ParserState.STATE_STOP;
+                mError = CommonLib.Error.HOST_NOT_SUPPORTED_ERR;
+                mParserState = CommonLib.ParserState.STOPED;
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
                 stopTimer();
-                mError = CommonLib.Error.ERROR_UNKNOWN;
-                mParserState = CommonLib.ParserState.STATE_STOP;
+                mError = CommonLib.Error.UNKNOWN_ERR;
+                mParserState = CommonLib.ParserState.STOPED;
             }
         }
 
@@ -255,22 +255,22 @@ namespace ParserLib
         private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             stopTimer();
-            mParserState = CommonLib.ParserState.STATE_STOP;
+            mParserState = CommonLib.ParserState.STOPED;
             try
             {
                 Checker.checkInternetConnection();
             }
             catch (InternetConnectionException)
             {
-                mError = CommonLib.Error.ERROR_NO_INTERNET_CONNECTION;
+                mError = CommonLib.Error.INTERNET_CONNECTION_ERR;
                 return;
             }
             catch (Exception)
             {
-                mError = CommonLib.Error.ERROR_UNKNOWN;
+                mError = CommonLib.Error.UNKNOWN_ERR;
                 return;
             }
-            mError = CommonLib.Error.ERROR_TIMEOUT;
+            mError = CommonLib.Error.PARSER_TIMEOUT_ERR;
         }
 
         private void ParseThread()
