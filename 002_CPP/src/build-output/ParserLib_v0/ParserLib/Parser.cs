@@ -255,7 +255,6 @@ namespace ParserLib
         private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             stopTimer();
-            mParserState = CommonLib.ParserState.STOPED;
             try
             {
                 Checker.checkInternetConnection();
@@ -263,14 +262,17 @@ namespace ParserLib
             catch (InternetConnectionException)
             {
                 mError = CommonLib.Error.INTERNET_CONNECTION_ERR;
+                mParserState = CommonLib.ParserState.STOPED;
                 return;
             }
             catch (Exception)
             {
                 mError = CommonLib.Error.UNKNOWN_ERR;
+                mParserState = CommonLib.ParserState.STOPED;
                 return;
             }
             mError = CommonLib.Error.PARSER_TIMEOUT_ERR;
+            mParserState = CommonLib.ParserState.STOPED;
         }
 
         private void ParseThread()
