@@ -1,0 +1,151 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using CommonLib;
+using ParserLib;
+using Xunit;
+
+public class SitesFixture
+{
+    public readonly SiteProxy Sites = new SiteProxy(0);
+
+    public SitesFixture()
+    {
+        Constants.PING_HOST = "127.0.0.1";
+    }
+
+    // as a caller does: the settings, parse, then wait until the parser stops
+    public Parser Parse(string url, Action<Parser> settings = null)
+    {
+        Parser parser = new Parser();
+        parser.setProxyAddress(Sites.Address);
+        if (settings != null)
+            settings(parser);
+        parser.parse(url);
+        while (parser.getParserState() != ParserState.STOPED)
+            Thread.Sleep(10);
+        return parser;
+    }
+}
+
+// Constants is shared: the parser tests run one at a time
+[CollectionDefinition("Parser")]
+public class ParserCollection : ICollectionFixture<SitesFixture>
+{
+}
+
+[Collection("Parser")]
+public class ParserTests
+{
+    private readonly SitesFixture sites;
+
+    public ParserTests(SitesFixture sites)
+    {
+        this.sites = sites;
+    }
+
+    [Fact]
+    public void ProbingPageGivesItsMedia()
+    {
+        Parser parser = sites.Parse("http://probing.example/video.html", p => { p.setLoign("user"); p.setPassword("secret"); });
+
+        MediaInfo info = parser.getMediaInfo();
+        Assert.Equal(CommonLib.Error.OK, parser.getError());
+        Assert.Equal("Probing sample", info.Title);
+        Assert.Equal(125, info.Duration);
+        Assert.Equal("user", info.Login.Login);
+        QualityInfo quality = Assert.Single(info.QualityInfos);
+        Assert.Equal("http://probing.example/media/clip.mp4", quality.MediaUrl);
+        Assert.Equal(ContainerType.MP4, quality.ContainetType);
+        Assert.Equal(16, quality.FileSize);
+    }
+
+    [Fact]
+    public void UnlistedHostIsReadFromItsOpenGraphTags()
+    {
+        MediaInfo info = sites.Parse("http://unlisted.example/og.html").getMediaInfo();
+
+        Assert.Equal("Open Graph sample", info.Title);
+        Assert.Equal("http://unlisted.example/thumb.jpg", info.ThumbUrl);
+        Assert.Equal(95, info.Duration);
+        QualityInfo quality = Assert.Single(info.QualityInfos);
+        Assert.Equal("http://unlisted.example/media/clip.flv", quality.MediaUrl);
+        Assert.Equal(ContainerType.FLV, quality.ContainetType);
+        Assert.Equal(24, quality.FileSize);
+    }
+
+    [Fact]
+    public void UnlistedHostWithoutVideoIsNotSupported()
+    {
+        Parser parser = sites.Parse("http://unlisted.example/none.html");
+
+        Assert.Equal(CommonLib.Error.HOST_NOT_SUPPORTED_ERR, parser.getError());
+    }
+
+    [Fact]
+    public void ChannelPageRedirectsToItsVideoPage()
+    {
+        MediaInfo info = sites.Parse("http://channel.example/channel.html").getMediaInfo();
+
+        Assert.Equal("Channel sample", info.Title);
+        Assert.Equal("http://probing.example/video.html", info.RedirectUrl);
+        Assert.Empty(info.QualityInfos);
+    }
+
+    [Fact]
+    public void EmptyAddressIsNotFound()
+    {
+        Parser parser = sites.Parse("");
+
+        Assert.Equal(CommonLib.Error.MEDIA_NOT_FOUND_ERR, parser.getError());
+    }
+
+    [Fact]
+    public void UnreachablePingHostIsNoInternetConnection()
+    {
+        Constants.PING_HOST = "ping.invalid";
+        try
+        {
+            Parser parser = sites.Parse("http://probing.example/video.html");
+
+            Assert.Equal(CommonLib.Error.INTERNET_CONNECTION_ERR, parser.getError());
+        }
+        finally
+        {
+            Constants.PING_HOST = "127.0.0.1";
+        }
+    }
+
+    [Fact]
+    public void MissingPageIsParsingError()
+    {
+        Parser parser = sites.Parse("http://probing.example/missing.html");
+
+        Assert.Equal(CommonLib.Error.PARSING_ERR, parser.getError());
+    }
+
+    [Fact]
+    public void PageSlowerThanTheTimeoutIsTimeoutError()
+    {
+        // a proxy that takes the request and never answers
+        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        int timeout = Constants.PARSER_TIMEOUT;
+        try
+        {
+            Parser parser = sites.Parse("http://probing.example/video.html", p =>
+            {
+                p.setProxyAddress("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+                p.setTimeout(300);
+            });
+
+            Assert.Equal(CommonLib.Error.PARSER_TIMEOUT_ERR, parser.getError());
+        }
+        finally
+        {
+            Constants.PARSER_TIMEOUT = timeout;
+            silent.Stop();
+        }
+    }
+}
