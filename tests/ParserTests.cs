@@ -54,11 +54,58 @@ public class ParserTests
         Assert.Equal(CommonLib.Error.OK, parser.getError());
         Assert.Equal("Probing sample", info.Title);
         Assert.Equal(125, info.Duration);
+        Assert.Equal("http://probing.example/2vid/jpg/4521.jpg", info.ThumbUrl);
         Assert.Equal("user", info.Login.Login);
         QualityInfo quality = Assert.Single(info.QualityInfos);
         Assert.Equal("http://probing.example/media/clip.mp4", quality.MediaUrl);
         Assert.Equal(ContainerType.MP4, quality.ContainetType);
         Assert.Equal(16, quality.FileSize);
+    }
+
+    [Fact]
+    public void DirectLinkPageGivesThreeQualities()
+    {
+        MediaInfo info = sites.Parse("http://directlink.example/video.html").getMediaInfo();
+
+        Assert.Equal("Direct link sample", info.Title);
+        Assert.Equal("http://directlink.example/thumb.jpg", info.ThumbUrl);
+        Assert.Collection(info.QualityInfos,
+            q => Assert.Equal(("http://directlink.example/media/hd.mp4", ContainerType.MP4, "HD", 32), (q.MediaUrl, q.ContainetType, q.QualityType, q.FileSize)),
+            q => Assert.Equal(("http://directlink.example/media/low.flv", ContainerType.FLV, "LOW", 8), (q.MediaUrl, q.ContainetType, q.QualityType, q.FileSize)),
+            q => Assert.Equal(("http://directlink.example/media/mid.mp4", ContainerType.MP4, "MID", 16), (q.MediaUrl, q.ContainetType, q.QualityType, q.FileSize)));
+    }
+
+    [Fact]
+    public void DirectLinkPageWithoutOgTitleTakesTheTitleTag()
+    {
+        Parser parser = sites.Parse("http://directlink.example/plain.html");
+
+        Assert.Equal(CommonLib.Error.OK, parser.getError());
+        Assert.Equal("Plain title sample", parser.getMediaInfo().Title);
+    }
+
+    [Fact]
+    public void EncryptedUrlPageGivesTheDecryptedAddress()
+    {
+        MediaInfo info = sites.Parse("http://encryptedurl.example/video.html").getMediaInfo();
+
+        Assert.Equal("Encrypted sample", info.Title);
+        Assert.Equal(3723, info.Duration);
+        Assert.Equal("http://encryptedurl.example/thumb.jpg", info.ThumbUrl);
+        QualityInfo q = Assert.Single(info.QualityInfos);
+        Assert.Equal(("http://encryptedurl.example/media/clip.mp4", ContainerType.MP4, 20), (q.MediaUrl, q.ContainetType, q.FileSize));
+    }
+
+    [Fact]
+    public void SegmentedPageGivesTheAddressWithItsHash()
+    {
+        MediaInfo info = sites.Parse("http://segmented.example/video.html").getMediaInfo();
+
+        Assert.Equal("Segmented sample", info.Title);
+        Assert.Equal(125, info.Duration);
+        Assert.Equal("http://segmented.example/thumb.jpg", info.ThumbUrl);
+        QualityInfo q = Assert.Single(info.QualityInfos);
+        Assert.Equal(("http://segmented.example/media/clip.mp4?id=7&hash=a9f3", 12), (q.MediaUrl, q.FileSize));
     }
 
     [Fact]

@@ -25,7 +25,7 @@ sealed class DirectLinkMediaParser : IMediaExtractor
         WebParser.getHtmlElement(html, "meta property=\"og:title\" content=\"", "\"", out title);
         info.Title = title;
         if(string.IsNullOrEmpty(info.Title))
-            WebParser.getHtmlElement(html, "<title", ">", out title);
+            WebParser.getHtmlElement(html, "<title>", "</title>", out title);
         info.Title = title;
 
         string url = string.Empty;

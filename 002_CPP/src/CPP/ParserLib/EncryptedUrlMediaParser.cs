@@ -22,7 +22,7 @@ sealed class EncryptedUrlMediaParser : IMediaExtractor
         info.Cookie.Cookies = cookies;
 
         string title = string.Empty;
-        WebParser.getHtmlElement(html, "<title", ">", out title);
+        WebParser.getHtmlElement(html, "<title>", "</title>", out title);
         info.Title = title;
 
         string duration = string.Empty;

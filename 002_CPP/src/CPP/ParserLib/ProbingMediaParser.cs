@@ -34,10 +34,10 @@ sealed class ProbingMediaParser : IMediaExtractor
         WebParser.getHtmlElement(html, "num = Math.floor(", ";", out thumbMp4);
         for (int i = 0; i < 100; i++)
         {
-            string thumb = string.Format("{0}vid/jpg/{1}.jpg", i, thumbMp4);
+            string thumb = new Uri(new Uri(info.PageUrl), string.Format("{0}vid/jpg/{1}.jpg", i, thumbMp4)).ToString();
             if (DownloadProcessor.requestSource(thumb, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, null, ref cookies, ref html))
             {
-                info.ThumbUrl = string.Format("{0}vid/jpg/{1}.jpg", i, thumbMp4);
+                info.ThumbUrl = thumb;
                 break;
             }
         }

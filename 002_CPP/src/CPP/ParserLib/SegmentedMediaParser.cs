@@ -39,7 +39,7 @@ sealed class SegmentedMediaParser : IMediaExtractor
         string final = string.Empty;
         WebParser.getHtmlElement(html, "flashvars.media_0\t= '", "'", out url);
         WebParser.getHtmlElement(html, "flashvars.media_0_hash\t= '", "'", out url_hash);
-        final = url_hash + "&hash=" + url;
+        final = url + "&hash=" + url_hash;
 
         QualityInfo qualityInfo = new QualityInfo();
         qualityInfo.ContainetType = ContainerType.MP4;

@@ -8,6 +8,7 @@ internal static class StringDecoder
     private static readonly Dictionary<int, string> strings = new Dictionary<int, string>
     {
         { -840774552, "ParserThread" },
+        { -840776006, "Length: " },
     };
 
     internal static string DecodeString(int id)
