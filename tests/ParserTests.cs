@@ -109,6 +109,58 @@ public class ParserTests
     }
 
     [Fact]
+    public void FormatListPageWithServedVideoGivesFiveFormats()
+    {
+        MediaInfo info = sites.Parse("http://formatlist.example/watch/101.html?from=list").getMediaInfo();
+
+        Assert.Equal("Caf\u00e9 concert", info.Title);
+        Assert.Equal("http://cdn.formatlist.example/thumbs/a1b2c3.jpg", info.ThumbUrl);
+        string videos = "http://cdn.formatlist.example/videos/a1b2c3";
+        Assert.Equal(new[] { (videos + ".flv", ContainerType.FLV), (videos + ".mp4", ContainerType.MP4), (videos + "_low.flv", ContainerType.FLV), (videos + "_mid.flv", ContainerType.FLV), (videos + "_hd.flv", ContainerType.FLV) },
+            info.QualityInfos.ConvertAll(q => (q.MediaUrl, q.ContainetType)));
+    }
+
+    [Fact]
+    public void FormatListPageWithoutServedVideoGivesTheHashedAddress()
+    {
+        MediaInfo info = sites.Parse("http://formatlist.example/watch/102.html").getMediaInfo();
+
+        Assert.Equal("Second clip", info.Title);
+        Assert.Equal("http://cdn.formatlist.example/thumbs/zz9.jpg", info.ThumbUrl);
+        QualityInfo q = Assert.Single(info.QualityInfos);
+        Assert.Equal(("http://secure.formatlist.example/zz9f00d.mp4", ContainerType.MP4), (q.MediaUrl, q.ContainetType));
+    }
+
+    [Fact]
+    public void ThumbnailLookupPageGivesItsMedia()
+    {
+        MediaInfo info = sites.Parse("http://thumbnaillookup.example/video.html").getMediaInfo();
+
+        Assert.Equal("Lookup sample", info.Title);
+        Assert.Equal("http://thumbnaillookup.example/thumb.jpg", info.ThumbUrl);
+        QualityInfo q = Assert.Single(info.QualityInfos);
+        Assert.Equal(("http://thumbnaillookup.example/media/clip.mp4", ContainerType.MP4, "LOW", 10), (q.MediaUrl, q.ContainetType, q.QualityType, q.FileSize));
+    }
+
+    [Fact]
+    public void TitleFallbackPageGivesItsMedia()
+    {
+        MediaInfo info = sites.Parse("http://titlefallback.example/video.html").getMediaInfo();
+
+        Assert.Equal("Fallback sample", info.Title);
+        Assert.Equal(95, info.Duration);
+        Assert.Equal("http://titlefallback.example/thumb_large.jpg", info.ThumbUrl);
+        QualityInfo q = Assert.Single(info.QualityInfos);
+        Assert.Equal(("http://titlefallback.example/media/clip.mp4", 14), (q.MediaUrl, q.FileSize));
+    }
+
+    [Fact]
+    public void TitleFallbackPageWithoutSuffixTakesTheWholeTitle()
+    {
+        Assert.Equal("Plain fallback sample", sites.Parse("http://titlefallback.example/plain.html").getMediaInfo().Title);
+    }
+
+    [Fact]
     public void UnlistedHostIsReadFromItsOpenGraphTags()
     {
         MediaInfo info = sites.Parse("http://unlisted.example/og.html").getMediaInfo();
