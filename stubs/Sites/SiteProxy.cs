@@ -57,8 +57,9 @@ public class SiteProxy
 
                 Uri uri = new Uri(request[1]);
                 string file = Path.Combine(root, uri.Host, Uri.UnescapeDataString(uri.AbsolutePath).TrimStart('/'));
-                byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
-                string head = File.Exists(file) ? "200 OK\r\nContent-Type: " + contentType(file) : "404 Not Found";
+                bool found = File.Exists(file);
+                byte[] body = found ? File.ReadAllBytes(file) : new byte[0];
+                string head = found ? "200 OK\r\nContent-Type: " + contentType(file) : "404 Not Found";
                 stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + head + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
                 if (request[0] != "HEAD")
                 {
