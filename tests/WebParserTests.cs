@@ -87,6 +87,8 @@ public class WebParserTests
     [InlineData("PT0:02:05", 125)]
     [InlineData("1:02:03", 3723)]
     [InlineData("90", 90)]
+    [InlineData("PT4M13S", 253)]
+    [InlineData("125 Duration", 125)]
     public void TotalSecondsReadsDurations(string duration, long seconds)
     {
         Assert.Equal(seconds, WebParser.totalSeconds(duration));

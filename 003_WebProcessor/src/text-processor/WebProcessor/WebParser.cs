@@ -568,7 +568,7 @@ namespace WebProcessor
 
                 if (m.Success)
                 {
-                    durString = "PT" + m.Groups[1].ToString();
+                    durString = m.Groups[1].ToString() + "S";
                 }
                 else
                 {
@@ -586,7 +586,16 @@ namespace WebProcessor
                 if (TimeSpan.TryParse(durString, out ts))
                     retVal = (long)ts.TotalSeconds;
                 else
-                    retVal = 0;
+                {
+                    try
+                    {
+                        retVal = (long)XmlConvert.ToTimeSpan("PT" + durString).TotalSeconds;
+                    }
+                    catch (FormatException)
+                    {
+                        retVal = 0;
+                    }
+                }
             }
 
             return (retVal);
