@@ -19,7 +19,7 @@ namespace CommonLib
 			{
 				foreach (string destinationNameOrAddress in array)
 				{
-					pingReply = ping.Send(destinationNameOrAddress, 30);
+					pingReply = ping.Send(destinationNameOrAddress);
 					if (pingReply.Status != IPStatus.Success)
 					{
 						num++;
