@@ -222,6 +222,12 @@ public class ParserTests
         Parser parser = sites.Parse("http://probing.example/missing.html");
 
         Assert.Equal(CommonLib.Error.PARSING_ERR, parser.getError());
+
+        // the same parser on a good page then reports no error
+        parser.parse("http://probing.example/video.html");
+        while (parser.getParserState() != ParserState.STOPED)
+            Thread.Sleep(10);
+        Assert.Equal(CommonLib.Error.OK, parser.getError());
     }
 
     [Fact]
@@ -239,6 +245,12 @@ public class ParserTests
                 p.setTimeout(300);
             });
 
+            Assert.Equal(CommonLib.Error.PARSER_TIMEOUT_ERR, parser.getError());
+
+            // the request then fails: the parse that timed out keeps its error
+            silent.AcceptTcpClient().Close();
+            silent.Stop();
+            Thread.Sleep(500);
             Assert.Equal(CommonLib.Error.PARSER_TIMEOUT_ERR, parser.getError());
         }
         finally

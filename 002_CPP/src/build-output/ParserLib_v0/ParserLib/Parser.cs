@@ -118,6 +118,7 @@ namespace ParserLib
         public void parse(string url)
         {
             mParserState = CommonLib.ParserState.STARTED;
+            mError = CommonLib.Error.OK;
             if (string.IsNullOrEmpty(url))
             {
                 mParserState = CommonLib.ParserState.STOPED;
@@ -190,45 +191,59 @@ namespace ParserLib
             }
         }
 
+        /// <summary>
+        /// Завершает запуск парсинга в потоке parseThread и отменяет его таймер
+        /// </summary>
+        /// <param name="parseThread">поток запуска</param>
+        /// <returns>false, если запуск уже завершён (по таймауту или новым запуском)</returns>
+        private bool stopParse(System.Threading.Thread parseThread)
+        {
+            if (parseThread == null || System.Threading.Interlocked.CompareExchange(ref thread, null, parseThread) != parseThread)
+                return false;
+            stopTimer();
+            return true;
+        }
+
         private void parse()
         {
             IMediaExtractor parser = null;
+            MediaInfo info = mediaInfo;
             try
             {
                 parser = MediaExtractorFactory.getSimpleParser(url);
                 startTimer();
-                parser.Extract(ref mediaInfo);
-                stopTimer();
+                parser.Extract(ref info);
+                if (!stopParse(System.Threading.Thread.CurrentThread)) return;
                 mParserState = CommonLib.ParserState.STOPED;
             }
             catch (ParsingException)
             {
-                stopTimer();
+                if (!stopParse(System.Threading.Thread.CurrentThread)) return;
                 mError = CommonLib.Error.PARSING_ERR;
                 mParserState = CommonLib.ParserState.STOPED;
             }
             catch (LoginException)
             {
-                stopTimer();
+                if (!stopParse(System.Threading.Thread.CurrentThread)) return;
                 mError = CommonLib.Error.LOGIN_ERR;
                 mParserState = CommonLib.ParserState.STOPED;
             }
             catch (NeedLoginException)
             {
-                stopTimer();
+                if (!stopParse(System.Threading.Thread.CurrentThread)) return;
                 mError = CommonLib.Error.NEED_LOGIN_ERR;
                 mParserState = CommonLib.ParserState.STOPED;
             }
             catch (HostNotSupportedException)
             {
-                stopTimer();
+                if (!stopParse(System.Threading.Thread.CurrentThread)) return;
                 mError = CommonLib.Error.HOST_NOT_SUPPORTED_ERR;
                 mParserState = CommonLib.ParserState.STOPED;
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                stopTimer();
+                if (!stopParse(System.Threading.Thread.CurrentThread)) return;
                 mError = CommonLib.Error.UNKNOWN_ERR;
                 mParserState = CommonLib.ParserState.STOPED;
             }
@@ -254,7 +269,7 @@ namespace ParserLib
         /// <param name="e">параметры события</param>
         private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
-            stopTimer();
+            if (!stopParse(thread)) return;
             try
             {
                 Checker.checkInternetConnection();
