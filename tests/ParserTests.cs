@@ -23,9 +23,14 @@ public class SitesFixture
         if (settings != null)
             settings(parser);
         parser.parse(url);
+        WaitUntilStopped(parser);
+        return parser;
+    }
+
+    public static void WaitUntilStopped(Parser parser)
+    {
         while (parser.getParserState() != ParserState.STOPED)
             Thread.Sleep(10);
-        return parser;
     }
 }
 
@@ -225,8 +230,7 @@ public class ParserTests
 
         // the same parser on a good page then reports no error
         parser.parse("http://probing.example/video.html");
-        while (parser.getParserState() != ParserState.STOPED)
-            Thread.Sleep(10);
+        SitesFixture.WaitUntilStopped(parser);
         Assert.Equal(CommonLib.Error.OK, parser.getError());
     }
 
