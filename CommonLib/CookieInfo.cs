@@ -5,7 +5,7 @@ namespace CommonLib
 	public class CookieInfo
 	{
 		
-		private CookieContainer bi;
+		private CookieContainer cookies;
 
 		
 		public CookieInfo()
@@ -17,11 +17,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bi;
+				return this.cookies;
 			}
 			set
 			{
-				this.bi = value;
+				this.cookies = value;
 			}
 		}
 	}

@@ -4,10 +4,10 @@ namespace CommonLib
 	public class LoginInfo
 	{
 		
-		private string bj;
+		private string login;
 
 		
-		private string bk;
+		private string password;
 
 		
 		public LoginInfo()
@@ -19,11 +19,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bj;
+				return this.login;
 			}
 			set
 			{
-				this.bj = value;
+				this.login = value;
 			}
 		}
 
@@ -32,11 +32,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bk;
+				return this.password;
 			}
 			set
 			{
-				this.bk = value;
+				this.password = value;
 			}
 		}
 	}

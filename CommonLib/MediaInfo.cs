@@ -5,56 +5,56 @@ namespace CommonLib
 	public class MediaInfo
 	{
 		
-		private MediaType bn = MediaType.UNKNOWN;
+		private MediaType mediaType = MediaType.UNKNOWN;
 
 		
-		private Hosts bo = Hosts.UNKNOWN;
+		private Hosts host = Hosts.UNKNOWN;
 
 		
-		private List<QualityInfo> bp;
+		private List<QualityInfo> qualityInfos;
 
 		
-		private LoginInfo bq;
+		private LoginInfo login;
 
 		
-		private CookieInfo br;
+		private CookieInfo cookie;
 
 		
-		private ProxyInfo bs;
+		private ProxyInfo proxy;
 
 		
-		private string bt;
+		private string redirectUrl;
 
 		
-		private string bu;
+		private string title;
 
 		
-		private int bv;
+		private int duration;
 
 		
-		private string bl;
+		private string pageUrl;
 
 		
-		private string bm;
+		private string thumbUrl;
 
 		
 		public MediaInfo()
 		{
-			this.bp = new List<QualityInfo>();
-			this.bq = new LoginInfo();
-			this.br = new CookieInfo();
-			this.bs = new ProxyInfo();
+			this.qualityInfos = new List<QualityInfo>();
+			this.login = new LoginInfo();
+			this.cookie = new CookieInfo();
+			this.proxy = new ProxyInfo();
 		}
 
 		public string PageUrl
 		{
 			get
 			{
-				return this.bl;
+				return this.pageUrl;
 			}
 			set
 			{
-				this.bl = value;
+				this.pageUrl = value;
 			}
 		}
 
@@ -62,11 +62,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bm;
+				return this.thumbUrl;
 			}
 			set
 			{
-				this.bm = value;
+				this.thumbUrl = value;
 			}
 		}
 
@@ -75,11 +75,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bn;
+				return this.mediaType;
 			}
 			set
 			{
-				this.bn = value;
+				this.mediaType = value;
 			}
 		}
 
@@ -88,11 +88,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bo;
+				return this.host;
 			}
 			set
 			{
-				this.bo = value;
+				this.host = value;
 			}
 		}
 
@@ -101,11 +101,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bp;
+				return this.qualityInfos;
 			}
 			set
 			{
-				this.bp = value;
+				this.qualityInfos = value;
 			}
 		}
 
@@ -114,11 +114,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bq;
+				return this.login;
 			}
 			set
 			{
-				this.bq = value;
+				this.login = value;
 			}
 		}
 
@@ -127,11 +127,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.br;
+				return this.cookie;
 			}
 			set
 			{
-				this.br = value;
+				this.cookie = value;
 			}
 		}
 
@@ -140,11 +140,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bs;
+				return this.proxy;
 			}
 			set
 			{
-				this.bs = value;
+				this.proxy = value;
 			}
 		}
 
@@ -153,11 +153,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bt;
+				return this.redirectUrl;
 			}
 			set
 			{
-				this.bt = value;
+				this.redirectUrl = value;
 			}
 		}
 
@@ -166,11 +166,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bu;
+				return this.title;
 			}
 			set
 			{
-				this.bu = value;
+				this.title = value;
 			}
 		}
 
@@ -179,11 +179,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bv;
+				return this.duration;
 			}
 			set
 			{
-				this.bv = value;
+				this.duration = value;
 			}
 		}
 	}

@@ -4,13 +4,13 @@ namespace CommonLib
 	public class ProxyInfo
 	{
 		
-		private string bw;
+		private string proxyUrl;
 
 		
-		private string bx;
+		private string proxyLogin;
 
 		
-		private string bz;
+		private string proxyPassword;
 
 		
 		public ProxyInfo()
@@ -22,11 +22,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bw;
+				return this.proxyUrl;
 			}
 			set
 			{
-				this.bw = value;
+				this.proxyUrl = value;
 			}
 		}
 
@@ -35,11 +35,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bx;
+				return this.proxyLogin;
 			}
 			set
 			{
-				this.bx = value;
+				this.proxyLogin = value;
 			}
 		}
 
@@ -48,11 +48,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.bz;
+				return this.proxyPassword;
 			}
 			set
 			{
-				this.bz = value;
+				this.proxyPassword = value;
 			}
 		}
 	}

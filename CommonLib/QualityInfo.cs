@@ -3,19 +3,19 @@ namespace CommonLib
 	public class QualityInfo
 	{
 		
-		private ContainerType cd = ContainerType.UNKNOWN;
+		private ContainerType containerType = ContainerType.UNKNOWN;
 
 		
-		private string ca;
+		private string mediaUrl;
 
 		
-		private int cb;
+		private int fileSize;
 
 		
-		private string cc;
+		private string outputPath;
 
 		
-		private string ce;
+		private string qualityType;
 
 		
 		public QualityInfo()
@@ -27,11 +27,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.ca;
+				return this.mediaUrl;
 			}
 			set
 			{
-				this.ca = value;
+				this.mediaUrl = value;
 			}
 		}
 
@@ -40,11 +40,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.cb;
+				return this.fileSize;
 			}
 			set
 			{
-				this.cb = value;
+				this.fileSize = value;
 			}
 		}
 
@@ -53,11 +53,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.cc;
+				return this.outputPath;
 			}
 			set
 			{
-				this.cc = value;
+				this.outputPath = value;
 			}
 		}
 
@@ -66,11 +66,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.cd;
+				return this.containerType;
 			}
 			set
 			{
-				this.cd = value;
+				this.containerType = value;
 			}
 		}
 
@@ -79,11 +79,11 @@ namespace CommonLib
 		{
 			get
 			{
-				return this.ce;
+				return this.qualityType;
 			}
 			set
 			{
-				this.ce = value;
+				this.qualityType = value;
 			}
 		}
 	}
