@@ -8,23 +8,23 @@ namespace CommonLib
 		
 		public static void checkInternetConnection()
 		{
-			string[] array = new string[]
+			string[] hosts = new string[]
 			{
 				Constants.PING_HOST
 			};
 			Ping ping = new Ping();
 			PingReply pingReply = null;
-			int num = 0;
+			int failures = 0;
 			try
 			{
-				foreach (string destinationNameOrAddress in array)
+				foreach (string host in hosts)
 				{
-					pingReply = ping.Send(destinationNameOrAddress);
+					pingReply = ping.Send(host);
 					if (pingReply.Status != IPStatus.Success)
 					{
-						num++;
+						failures++;
 					}
-					if (num == array.Length)
+					if (failures == hosts.Length)
 					{
 						throw new InternetConnectionException();
 					}
@@ -43,16 +43,16 @@ namespace CommonLib
 			{
 				throw new InputArgumentException();
 			}
-			long num = 0L;
+			long freeSpace = 0L;
 			try
 			{
 				DriveInfo driveInfo = new DriveInfo(disk);
-				num = driveInfo.AvailableFreeSpace;
+				freeSpace = driveInfo.AvailableFreeSpace;
 			}
 			catch
 			{
 			}
-			if ((long)mediaSize > num)
+			if (mediaSize > freeSpace)
 			{
 				throw new FreeDiskSpaceException();
 			}
