@@ -29,7 +29,7 @@ sealed class DirectLinkMediaParser : IMediaExtractor
         info.Title = title;
 
         string url = string.Empty;
-        WebParser.getHtmlElement(html, "var playerApi=" + "'", "'", out url);
+        WebParser.getHtmlElement(html, "var playerApi='", "'", out url);
         url = Uri.UnescapeDataString(url);
 
         string mp4_url_hd = string.Empty;
@@ -81,9 +81,9 @@ sealed class DirectLinkMediaParser : IMediaExtractor
                 break;
             }
 
-            int jj = 0;
-            if (DownloadProcessor.getMediaSize(qualityInfo.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out jj))
-                qualityInfo.FileSize = jj;
+            int size = 0;
+            if (DownloadProcessor.getMediaSize(qualityInfo.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out size))
+                qualityInfo.FileSize = size;
         }
     }
 }

@@ -43,7 +43,7 @@ sealed class EncryptedUrlMediaParser : IMediaExtractor
         mp4Url = Uri.UnescapeDataString(mp4Url);
 
         AesCrypto aes = new AesCrypto();
-        mp4Url = (string)aes.decrypt(mp4Url, cryptedIv, 256);
+        mp4Url = aes.decrypt(mp4Url, cryptedIv, 256);
 
         QualityInfo qualityInfo = new QualityInfo();
 
@@ -60,9 +60,9 @@ sealed class EncryptedUrlMediaParser : IMediaExtractor
                 info.QualityInfos.Remove(qualityInfo2);
                 break;
             }
-            int jj = 0;
-            if (DownloadProcessor.getMediaSize(qualityInfo2.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out jj))
-                qualityInfo2.FileSize = jj;
+            int size = 0;
+            if (DownloadProcessor.getMediaSize(qualityInfo2.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out size))
+                qualityInfo2.FileSize = size;
         }
 
     }

@@ -77,7 +77,7 @@ sealed class FormatListMediaParser : IMediaExtractor
                 {
                     string hash = match_hash.Groups[1].ToString();
                     server = server.Replace(StringDecoder.DecodeString(-840776307), StringDecoder.DecodeString(-840776196));
-                    mediaUrl = string.Concat(new string[] { server, StringDecoder.DecodeString(-840773993), videoId, hash, StringDecoder.DecodeString(-840776221) });
+                    mediaUrl = server + StringDecoder.DecodeString(-840773993) + videoId + hash + StringDecoder.DecodeString(-840776221);
 
                     QualityInfo qualityInfo = new QualityInfo();
                     qualityInfo.MediaUrl = mediaUrl;
@@ -142,6 +142,6 @@ sealed class FormatListMediaParser : IMediaExtractor
         if (string.IsNullOrEmpty(path))
             throw new ParsingException();
 
-        return string.Format(StringDecoder.DecodeString(-840776337) + new Uri(pageUrl).Host + StringDecoder.DecodeString(-840773993) + path, new object[0]);
+        return StringDecoder.DecodeString(-840776337) + new Uri(pageUrl).Host + StringDecoder.DecodeString(-840773993) + path;
     }
 }

@@ -57,9 +57,9 @@ sealed class ProbingMediaParser : IMediaExtractor
                 break;
             }
 
-            int jj = 0;
-            if (DownloadProcessor.getMediaSize(qualityInfo2.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out jj))
-                qualityInfo2.FileSize = jj;
+            int size = 0;
+            if (DownloadProcessor.getMediaSize(qualityInfo2.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out size))
+                qualityInfo2.FileSize = size;
         }
 
     }

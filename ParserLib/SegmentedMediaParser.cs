@@ -36,15 +36,13 @@ sealed class SegmentedMediaParser : IMediaExtractor
 
         string url = string.Empty;
         string url_hash = string.Empty;
-        string final = string.Empty;
         WebParser.getHtmlElement(html, "flashvars.media_0\t= '", "'", out url);
         WebParser.getHtmlElement(html, "flashvars.media_0_hash\t= '", "'", out url_hash);
-        final = url + "&hash=" + url_hash;
 
         QualityInfo qualityInfo = new QualityInfo();
         qualityInfo.ContainetType = ContainerType.MP4;
         qualityInfo.QualityType = "LOW";
-        qualityInfo.MediaUrl = final;
+        qualityInfo.MediaUrl = url + "&hash=" + url_hash;
         info.QualityInfos.Add(qualityInfo);
 
         // get filesize for each quality
@@ -55,9 +53,9 @@ sealed class SegmentedMediaParser : IMediaExtractor
                 info.QualityInfos.Remove(quality);
                 break;
             }
-            int jj = 0;
-            if (DownloadProcessor.getMediaSize(quality.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out jj))
-                quality.FileSize = jj;
+            int size = 0;
+            if (DownloadProcessor.getMediaSize(quality.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out size))
+                quality.FileSize = size;
         }
 
     }

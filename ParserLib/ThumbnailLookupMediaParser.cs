@@ -49,9 +49,9 @@ sealed class ThumbnailLookupMediaParser : IMediaExtractor
                 info.QualityInfos.Remove(qualityInfo2);
                 break;
             }
-            int jj = 0;
-            if (DownloadProcessor.getMediaSize(qualityInfo2.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out jj))
-                qualityInfo2.FileSize = jj;
+            int size = 0;
+            if (DownloadProcessor.getMediaSize(qualityInfo2.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out size))
+                qualityInfo2.FileSize = size;
         }
     }
 }

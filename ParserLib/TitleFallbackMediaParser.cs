@@ -32,7 +32,7 @@ sealed class TitleFallbackMediaParser : IMediaExtractor
         if (WebParser.parseSec(ref duration))
             info.Duration = Convert.ToInt32(duration);
 
-        string thumbUrl = title;
+        string thumbUrl = string.Empty;
         WebParser.getHtmlElement(html, StringDecoder.DecodeString(-840776168), StringDecoder.DecodeString(-840776076), out thumbUrl);
         info.ThumbUrl = thumbUrl;
         if (info.ThumbUrl.Contains(StringDecoder.DecodeString(-840776072)))
@@ -55,9 +55,9 @@ sealed class TitleFallbackMediaParser : IMediaExtractor
                 info.QualityInfos.Remove(qualityInfo2);
                 break;
             }
-            int jj = 0;
-            if (DownloadProcessor.getMediaSize(qualityInfo2.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out jj))
-                qualityInfo2.FileSize = jj;
+            int size = 0;
+            if (DownloadProcessor.getMediaSize(qualityInfo2.MediaUrl, info.Proxy.ProxyUrl, info.Proxy.ProxyLogin, info.Proxy.ProxyPassword, info.Cookie.Cookies, out size))
+                qualityInfo2.FileSize = size;
         }
     }
 }
